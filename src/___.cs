@@ -82,6 +82,10 @@ public class 消耗品
    };
 
 
+    public 消耗品(int t) : this(t, 0, 0)
+    {
+    }
+
     public 消耗品(int t, int p, int l)//种类，品质，类型
     {
         种类 = t;
