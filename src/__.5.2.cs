@@ -123,12 +123,10 @@ public class 功法
     /// </summary>
     public void 突破()
     {
-        // 机率 is 0–99, and 当前突破概率 is then re-rolled from the monthly table, so the previous value
-        // does not carry over. Example: a re-roll of 30 succeeds for 机率 0–30, which is 31 chances
-        // in 100.
+        // 机率 is 0–99 and is tested against the chance built up month by month. Example: a chance
+        // of 30 succeeds for 机率 0–30, which is 31 chances in 100.
         int 机率 = Random.Range(0, 100);
 
-        当前突破概率 = Random.Range(int.Parse(每月增长突破概率相关[类型, 品质].Split('-')[0]), int.Parse(每月增长突破概率相关[类型, 品质].Split('-')[1]));
         if (机率 <= 当前突破概率 && 当前层数 < 最高可修炼层数)
         {
             数据.单例.首页脚本.提示("你的功法有所突破");//显示

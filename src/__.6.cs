@@ -85,23 +85,20 @@ public class 角色
     
     public long 灵力
     {
-        get { return _灵力; }
-        set { _灵力 = value; }
-    }
-    public long 灵力上限
-    {
         get
         {
-            // Reads as the smaller of _灵力 and _灵力上限.
+            // As with 血量, the current value never reads above the stored cap _灵力上限.
             if (_灵力 > _灵力上限)
             {
                 return _灵力上限;
             }
-            else
-            {
-                return _灵力;
-            }
+            return _灵力;
         }
+        set { _灵力 = value; }
+    }
+    public long 灵力上限
+    {
+        get { return _灵力上限; }
         set { _灵力上限 = value; }
     }
     public long 战力

@@ -80,7 +80,7 @@ public class 物品详情 : MonoBehaviour
                 }
                 创建黄色按钮(2).onClick.AddListener(() =>
                 {
-                    广告.播放广告(8);
+                    广告.播放广告(9);
                     w.耐久度 = w.耐久度上限;
                     单例模式<数据>.单例.首页脚本.提示(string.Format("完美修理武器成功"));
                     更新背包状态(false);
@@ -119,7 +119,7 @@ public class 物品详情 : MonoBehaviour
                 }
                 创建黄色按钮(2).onClick.AddListener(() =>
                 {
-                    广告.播放广告(8);
+                    广告.播放广告(9);
                     w.耐久度 = w.耐久度上限;
                     单例模式<数据>.单例.首页脚本.提示(string.Format("完美修理武器成功"));
                     更新背包状态(false);
