@@ -164,6 +164,7 @@ public class GameScene
         GameObject homePage = Node(r, "游戏首页", false);
         游戏首页 home = homePage.AddComponent<游戏首页>();
         saves.游戏首页脚本 = home;
+        home.休息按钮可点击 = true;
         Wire(talents, "游戏首页脚本", home);
         Labels(home, homePage, "当前境界", "每日增加修为", "当前经验", "玩家名称", "玩家战力", "玩家速度", "玩家血量", "玩家灵力",
             "玩家寿命", "玩家黄金", "所在地图文本");

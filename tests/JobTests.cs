@@ -189,7 +189,6 @@ public class JobTests : GameTest
     public void Rest_passes_a_month_recovers_a_tenth_turns_the_cards_back_and_saves()
     {
         NewGame(0);
-        DrawCard();
         Hero.血量 = 1;
         Hero.灵力上限 = 100;
         Hero.灵力 = 50;
@@ -200,8 +199,10 @@ public class JobTests : GameTest
         Assert.Equal(1 + Hero.血量上限 / 10, Hero.血量);
         Assert.Equal(60, Hero.灵力);
         Assert.Equal("你的血量和灵力有所恢复", Tips.Last());
-        Assert.All(Enumerable.Range(0, 10), i => Assert.Equal("素材/7", scene.Find($"首页/游戏首页/卡池容器/{i}/卡片内容").GetComponent<UnityEngine.UI.Image>().sprite.name));
         Assert.True(File.Exists(SaveFile(0)));
+        DrawCard();
+        Click("首页/游戏首页/休息");
+        Assert.All(Enumerable.Range(0, 10), i => Assert.Equal("素材/7", scene.Find($"首页/游戏首页/卡池容器/{i}/卡片内容").GetComponent<UnityEngine.UI.Image>().sprite.name));
     }
 
     [Fact]
