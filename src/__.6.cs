@@ -85,15 +85,7 @@ public class 角色
     
     public long 灵力
     {
-        get
-        {
-            // As with 血量, the current value never reads above the stored cap _灵力上限.
-            if (_灵力 > _灵力上限)
-            {
-                return _灵力上限;
-            }
-            return _灵力;
-        }
+        get { return _灵力; }
         set { _灵力 = value; }
     }
     public long 灵力上限

@@ -99,6 +99,7 @@ public class 炼制 : MonoBehaviour {
             单例模式<玩家>.单例.消耗品背包.Add(x);
             显示炼制结果(x);
         }
+        材料数组 = new 材料[4];
     }
     private void 显示炼制结果(武器 w) {
         炼制结果面板.SetActive(true);
@@ -122,6 +123,7 @@ public class 炼制 : MonoBehaviour {
     public void 再次炼制方法() {
         炼制结果面板.SetActive(false);
         初始化炼制面板();
+        判断炼制按钮显示();
     }
 
 
@@ -175,7 +177,7 @@ public class 炼制 : MonoBehaviour {
         });
         for (int i = 0; i < length; i++) {
             int 下标 = i;
-            if (list[下标].材料种类 == 炼制类型) {
+            if (list[下标].材料种类 == 炼制类型 && list[下标].数量 > 0) {
                 GameObject go = UnityEngine.Object.Instantiate(材料预制体, 炼制背包容器);
                 go.transform.GetChild(0).GetComponent<Image>().sprite = Resources.Load("素材/物品/" + list[下标].底图, typeof(Sprite)) as Sprite;
                 go.transform.GetChild(0).GetChild(0).gameObject.SetActive(list[下标].发光);

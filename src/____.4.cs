@@ -80,6 +80,7 @@ public class 选择天赋 : MonoBehaviour
         string[] 品质底色 = new string[] { "#414141", "#a4a4a4", "#a0ff7b", "#6fcaff", "#ff7ff5", "#edf669", "#ff4d20" };
         string[] 促进属性 = new string[] { "血量上限", "灵力上限", "黄金", "速度", "战斗力", "寿命" };
         string[] 促进数值 = new string[] { "1,3", "3,5", "5,8", "7,12", "11,15", "13,17", "15,20" };
+        玩家.单例.初始化玩家属性();
         玩家.单例.玩家角色 = new 角色(100);
         天赋数量 = 0;
         刷新属性();
@@ -273,7 +274,6 @@ public class 选择天赋 : MonoBehaviour
     }
     public void 开始游戏()
     {
-        玩家.单例.初始化玩家属性();
         gameObject.SetActive(false);
         游戏首页脚本.更新游戏首页场景();
         存档类.存档(PlayerPrefs.GetString("存档"));

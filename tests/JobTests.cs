@@ -393,7 +393,7 @@ public class JobTests : GameTest
         Click("首页/选择天赋/基础属性拉满");
         Assert.Equal(("100/100", 10L, 20L, 1212L), (Text("首页/选择天赋/血量"), Hero.战力, Hero.速度, Hero._寿命));
         Click("首页/选择天赋/开始游戏", "首页/游戏首页/看广告拿钱");
-        Assert.Equal("黄金：10000", Text("首页/游戏首页/玩家黄金"));
+        Assert.Equal("黄金：20000", Text("首页/游戏首页/玩家黄金"));
     }
 
     [Fact]

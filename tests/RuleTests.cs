@@ -1,8 +1,10 @@
 using System.IO;
 using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The rules that the jobs rest on, and the mends of the four slips.</summary>
+/// <summary>The rules that the jobs rest on, and the mends of the slips.</summary>
 public class RuleTests : GameTest
 {
     void Fight(角色 enemy)
@@ -14,6 +16,46 @@ public class RuleTests : GameTest
     void PlayRounds()
     {
         for (int round = 0; round < 20 && !Shown("首页/战斗面板/战斗结果面板"); round++) Click("首页/战斗面板/开始回合");
+    }
+
+    /// <summary>Picks a talent that raises the attribute, rolling new talents until one does; gives its path and value.</summary>
+    (string, int) PickTalent(string attribute)
+    {
+        Transform box = scene.Find("首页/选择天赋/天赋容器").transform;
+        while (true)
+        {
+            for (int i = 0; i < 9; i++)
+            {
+                string label = box.GetChild(i).GetChild(0).GetComponent<Text>().text;
+                if (!label.Contains(">" + attribute + "+")) continue;
+                Click("首页/选择天赋/天赋容器/" + i);
+                return ("首页/选择天赋/天赋容器/" + i, int.Parse(label.Split('+')[1].Split('<')[0]));
+            }
+            Click("首页/选择天赋/刷新天赋");
+        }
+    }
+
+    [Fact]
+    public void Talent_gold_reaches_the_game_and_a_refresh_starts_from_a_fresh_player()
+    {
+        Click("首页/开始游戏", "首页/存档/0", "首页/选择难度页面/普通", "首页/选择天赋/黄金加10000");
+        Player.材料入包(数据.单例.矿石列表[0], 4);
+        Click("首页/选择天赋/刷新天赋");
+        Assert.Equal(0, Player.黄金);
+        Assert.Empty(Player.材料背包);
+        (_, int gold) = PickTalent("黄金");
+        Click("首页/选择天赋/开始游戏");
+        Assert.Equal("黄金：" + gold, Text("首页/游戏首页/玩家黄金"));
+    }
+
+    [Fact]
+    public void Taking_back_a_lingli_talent_leaves_lingli_at_zero()
+    {
+        Click("首页/开始游戏", "首页/存档/0", "首页/选择难度页面/普通");
+        (string talent, int value) = PickTalent("灵力上限");
+        Assert.Equal($"{value}/{value}", Text("首页/选择天赋/蓝量"));
+        Click(talent);
+        Assert.Equal("0/0", Text("首页/选择天赋/蓝量"));
     }
 
     [Fact]
@@ -83,6 +125,22 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void Crafting_spends_its_materials_and_the_next_round_starts_empty()
+    {
+        NewGame(0);
+        Player.材料入包(数据.单例.矿石列表[0], 4);
+        Click("首页/游戏首页/炼制");
+        for (int slot = 0; slot < 4; slot++) Click($"首页/炼制/{slot}", "首页/炼制/炼制背包面板/炼制背包容器/0/图标框");
+        Click("首页/炼制/炼制按钮", "首页/炼制/炼制结果面板/再次炼制");
+        Assert.Equal(0, Player.材料背包[0].数量);
+        Assert.False(Shown("首页/炼制/炼制按钮"));
+        Click("首页/炼制/0");
+        Assert.Equal(0, Children("首页/炼制/炼制背包面板/炼制背包容器"));
+        Click("首页/炼制/关闭");
+        Assert.Equal(0, Player.材料背包[0].数量);
+    }
+
+    [Fact]
     public void Repairs_cost_a_fifth_of_the_value_and_a_tenth_of_the_cap_or_play_an_ad_outside_a_battle()
     {
         NewGame(0);
@@ -117,6 +175,22 @@ public class RuleTests : GameTest
         Assert.Null(Hero.武器);
         Assert.Same(weapon, Assert.Single(Player.武器背包));
         Assert.Contains("您的武器已报废", Tips);
+    }
+
+    [Fact]
+    public void A_technique_that_kills_and_then_costs_hp_pays_the_victory_once()
+    {
+        NewGame(0);
+        Hero.血量上限 = Hero.血量 = 1000000000;
+        Hero.速度 = 1000000;
+        Hero.灵力 = 0;
+        Hero.功法 = new 功法(0, 0);
+        角色 enemy = new 角色(0) { 功法 = null, 武器 = null };
+        enemy.血量 = 1;
+        Fight(enemy);
+        Click("首页/战斗面板/操作/功法", "首页/战斗面板/开始回合");
+        Assert.Equal($"获得{enemy.奖励}两黄金\n", Text("首页/战斗面板/战斗结果面板/说明"));
+        Assert.Equal(enemy.奖励, Player.黄金);
     }
 
     [Fact]
