@@ -56,6 +56,12 @@ public abstract class GameTest
     protected void NewGame(int slot = 0) =>
         Click("首页/开始游戏", $"首页/存档/{slot}", "首页/选择难度页面/普通", "首页/选择天赋/开始游戏");
 
+    /// <summary>Fills the four crafting slots, each with the first material that the picker offers.</summary>
+    protected void FillCraftingSlots()
+    {
+        for (int slot = 0; slot < 4; slot++) Click($"首页/炼制/{slot}", "首页/炼制/炼制背包面板/炼制背包容器/0/图标框");
+    }
+
     /// <summary>Draws the first card that can be drawn now.</summary>
     protected string DrawCard()
     {

@@ -290,7 +290,7 @@ public class JobTests : GameTest
         NewGame(0);
         Player.材料入包(数据.单例.矿石列表[0], 6);
         Click("首页/游戏首页/炼制");
-        for (int slot = 0; slot < 4; slot++) Click($"首页/炼制/{slot}", "首页/炼制/炼制背包面板/炼制背包容器/0/图标框");
+        FillCraftingSlots();
         Assert.Equal(2, Player.材料背包[0].数量);
         Click("首页/炼制/炼制按钮");
         Assert.True(Shown("首页/炼制/炼制结果面板"));

@@ -117,7 +117,7 @@ public class RuleTests : GameTest
         NewGame(0);
         Player.材料入包(数据.单例.药草列表[3], 4);
         Click("首页/游戏首页/炼制", "首页/炼制/炼制类型/丹药");
-        for (int slot = 0; slot < 4; slot++) Click($"首页/炼制/{slot}", "首页/炼制/炼制背包面板/炼制背包容器/0/图标框");
+        FillCraftingSlots();
         Click("首页/炼制/炼制按钮");
         消耗品 pill = Assert.Single(Player.消耗品背包);
         Assert.Equal((1, 3), (pill.种类, pill.类型));
@@ -130,7 +130,7 @@ public class RuleTests : GameTest
         NewGame(0);
         Player.材料入包(数据.单例.矿石列表[0], 4);
         Click("首页/游戏首页/炼制");
-        for (int slot = 0; slot < 4; slot++) Click($"首页/炼制/{slot}", "首页/炼制/炼制背包面板/炼制背包容器/0/图标框");
+        FillCraftingSlots();
         Click("首页/炼制/炼制按钮", "首页/炼制/炼制结果面板/再次炼制");
         Assert.Equal(0, Player.材料背包[0].数量);
         Assert.False(Shown("首页/炼制/炼制按钮"));
