@@ -65,6 +65,7 @@ public class 炼制 : MonoBehaviour {
     public void 切换炼制类型() {
         炼制类型 = 武器.isOn ? 0 : 1;
         初始化炼制面板();
+        判断炼制按钮显示();
     }
 
     public void 开始炼制() {
@@ -188,7 +189,6 @@ public class 炼制 : MonoBehaviour {
                 go.transform.GetChild(0).GetComponent<Button>().onClick.AddListener(() => {
                     //选中某件材料
                     if (材料数组[v] != null) {
-                        材料数组[v].数量 = 1;
                         单例模式<玩家>.单例.材料入包(材料数组[v]);
                     }
                     材料数组[v] = list[下标];

@@ -141,6 +141,24 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void Crafting_swaps_give_the_whole_stack_back_and_a_kind_switch_hides_the_button()
+    {
+        NewGame(0);
+        Player.材料入包(数据.单例.矿石列表[0], 5);
+        Player.材料入包(数据.单例.矿石列表[1], 6);
+        材料 first = Player.材料背包.OrderByDescending(m => m.价值).First();
+        long stack = first.数量;
+        Click("首页/游戏首页/炼制", "首页/炼制/0", "首页/炼制/炼制背包面板/炼制背包容器/0/图标框");
+        Click("首页/炼制/0", "首页/炼制/炼制背包面板/炼制背包容器/1/图标框", "首页/炼制/关闭");
+        Assert.Equal(stack, first.数量);
+        Click("首页/游戏首页/炼制");
+        FillCraftingSlots();
+        Assert.True(Shown("首页/炼制/炼制按钮"));
+        Click("首页/炼制/炼制类型/丹药");
+        Assert.False(Shown("首页/炼制/炼制按钮"));
+    }
+
+    [Fact]
     public void Repairs_cost_a_fifth_of_the_value_and_a_tenth_of_the_cap_or_play_an_ad_outside_a_battle()
     {
         NewGame(0);
