@@ -13,7 +13,7 @@ public class 存档类
     {
         临时存档 曾经的我;//只是个变量名，不要当真
         BinaryFormatter 保卡豆泥式 = new BinaryFormatter();
-        FileStream 文件读取管道 = File.Open(path, FileMode.Open);
+        using FileStream 文件读取管道 = File.Open(path, FileMode.Open);
         曾经的我 = (临时存档)保卡豆泥式.Deserialize(文件读取管道);
         单例模式<玩家>.单例.读档(曾经的我);
         文件读取管道.Close();
@@ -55,7 +55,7 @@ public class 存档类
         if (File.Exists(Application.persistentDataPath + "qsjs.txt"))
         {
             BinaryFormatter 保卡豆泥式 = new BinaryFormatter();
-            FileStream 文件读取管道 = File.Open(Application.persistentDataPath + "qsjs.txt", FileMode.Open);
+            using FileStream 文件读取管道 = File.Open(Application.persistentDataPath + "qsjs.txt", FileMode.Open);
             List<已故角色> 已故角色列表 = (List<已故角色>)保卡豆泥式.Deserialize(文件读取管道);
             文件读取管道.Close();
             return 已故角色列表;

@@ -109,7 +109,7 @@ public class 功法
         每层消耗增长 = Random.Range(int.Parse(消耗增长相关[功法类型, 功法品质].Split('-')[0]), int.Parse(消耗增长相关[功法类型, 功法品质].Split('-')[1]));
 
         // Example: attack 5 on a type 0, quality 0 technique gives 5 × 100 = 500.
-        价值 = 攻击力 * 价格相关[功法类型, 功法品质];
+        价值 = (long)攻击力 * 价格相关[功法类型, 功法品质];
 
         底图 = 数据.单例.品质对应底图[功法品质];
         发光 = 功法类型 > 0;

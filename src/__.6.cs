@@ -285,11 +285,11 @@ public class 角色
             }
             else if (角色类型2 == 1)
             {
-                // Divine beasts multiply HP by 4–10 and 战力 and 速度 by 2–4 each, triple the reward,
+                // Divine beasts multiply HP by 4–10 and 灵力, 战力 and 速度 by 2–4 each, triple the reward,
                 // and always carry a 功法 built from field 4.
                 _血量上限 = _血量上限 * Random.Range(4, 11);
                 _血量 = _血量上限;
-                _灵力上限 = _灵力上限 * Random.Range(2, 5);
+                _灵力上限 = _灵力 * Random.Range(2, 5);
                 _灵力 = _灵力上限;
                 _战力 = _战力 * Random.Range(2, 5);
                 _速度 = _速度 * Random.Range(2, 5);

@@ -81,13 +81,13 @@ public class 炼制 : MonoBehaviour {
         int len2 = 品质概率.Length;
         for (int i = 0; i < len1; i++) {
             物品概率累计 += 物品概率[i];
-            if (物品概率随机 <= 物品概率累计) {
+            if (物品概率随机 < 物品概率累计) {
                 物品概率名称 = i;break;
             }
         }
         for (int i = 0; i < len2; i++) {
             品质概率累计 += 品质概率[i];
-            if (品质概率随机 <= 品质概率累计) {
+            if (品质概率随机 < 品质概率累计) {
                 品质概率名称 = i; break;
             }
         }

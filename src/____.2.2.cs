@@ -42,6 +42,7 @@ public class 长按天赋 : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
         if (t != null && 玩家.单例.玩家角色.天赋.Contains(t.编号))
         {
             玩家.单例.玩家角色.天赋.Remove(t.编号);
+            选择 = false;
             tr.localScale = new Vector2(1, 1);
         }
         t = tf;

@@ -339,7 +339,7 @@ public class 战斗面板 : MonoBehaviour
 
         // 计算概率
         long value;
-        float j2Base = (被攻击.战力 / 攻击.战力);
+        float j2Base = ((float)被攻击.战力 / 攻击.战力);
 
         float v1 = Mathf.Clamp(0.5f - j2Base / 100f, 0, 1);
         if (Random.Range(0f, 1f) <= v1)
@@ -398,7 +398,7 @@ public class 战斗面板 : MonoBehaviour
         float 每次减少 = 一共要减少 / 10;
         for (int i = 0; i < 10; i++)
         {
-            r1.sizeDelta = r1.sizeDelta - new Vector2(每次减少, 0);
+            r1.sizeDelta = r1.sizeDelta - new Vector2(Mathf.Clamp(每次减少, 0, r1.rect.width - r2.rect.width), 0);
             yield return new WaitForSeconds(0.1f);
         }
     }
@@ -484,10 +484,10 @@ public class 战斗面板 : MonoBehaviour
                     if (我方.角色类型 == "玩家")
                     {
                         单例模式<玩家>.单例.武器背包.Add(我方.武器);
+                        单例模式<数据>.单例.首页脚本.提示("您的武器已报废");
+                        玩家本回合要进行的操作 = 0;
                     }
                     我方.武器 = null;
-                    单例模式<数据>.单例.首页脚本.提示("您的武器已报废");
-                    玩家本回合要进行的操作 = 0;
                 }
                 break;
             case 4:

@@ -91,6 +91,7 @@ public class 物品详情 : MonoBehaviour
                 {
                     单例模式<玩家>.单例.玩家角色.武器 = null;
                     更新背包状态(false);
+                    单例模式<数据>.单例.游戏首页脚本.更新玩家面板();
                 });
                 创建卸下按钮().onClick.AddListener(() =>
                 {

@@ -212,6 +212,24 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void Enemies_keep_their_scaled_lingli_and_their_technique_price_on_high_maps()
+    {
+        NewGame(0);
+        角色 beast;
+        do beast = new 角色(2); while (beast.角色类型2 != 1);
+        Fight(beast);
+        Assert.True(beast.灵力上限 > 0);
+        Assert.Equal($"{beast.灵力上限}/{beast.灵力上限}", Text("首页/战斗面板/敌人/敌人灵力"));
+
+        Player.所在地图 = 7;
+        角色 enemy;
+        do enemy = new 角色(2); while (enemy.功法 == null);
+        Fight(enemy);
+        Click("首页/战斗面板/敌人/敌人功法/格子");
+        Assert.EndsWith("价值：" + enemy.功法.攻击力 * 1000000L, Text("首页/物品详情/介绍"));
+    }
+
+    [Fact]
     public void A_talisman_without_a_weapon_is_used_again_in_the_next_round()
     {
         NewGame(0);
