@@ -64,12 +64,12 @@ public class 卡片 : MonoBehaviour
     }
     private void 抽卡()
     {
-        float num = UnityEngine.Random.Range(0f, 1f);
-        float num2 = 0f;
+        float random = UnityEngine.Random.Range(0f, 1f);
+        float sum = 0f;
         for (int i = 0; i < 7; i++)
         {
-            num2 += 单例模式<玩家>.单例.玩家抽卡.抽卡概率[i];
-            if (num <= num2)
+            sum += 单例模式<玩家>.单例.玩家抽卡.抽卡概率[i];
+            if (random <= sum)
             {
                 卡片类型= i;
                 return;
@@ -162,8 +162,8 @@ public class 卡片 : MonoBehaviour
             case 0 : 敌人类型 = 2;break;
             default:敌人类型 = 0;break;
         }
-        角色 角色2 = new 角色(敌人类型);
-        单例模式<数据>.单例.战斗脚本.打开战斗场景(单例模式<玩家>.单例.玩家角色, 角色2);
+        角色 敌人 = new 角色(敌人类型);
+        单例模式<数据>.单例.战斗脚本.打开战斗场景(单例模式<玩家>.单例.玩家角色, 敌人);
     }
     public void 回到初始状态(bool b)
     {

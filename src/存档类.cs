@@ -12,9 +12,9 @@ public class 存档类
     public static void 读档(string path)
     {
         临时存档 曾经的我;//只是个变量名，不要当真
-        BinaryFormatter 保卡豆泥式 = new BinaryFormatter();
+        BinaryFormatter 格式化器 = new BinaryFormatter();
         using FileStream 文件读取管道 = File.Open(path, FileMode.Open);
-        曾经的我 = (临时存档)保卡豆泥式.Deserialize(文件读取管道);
+        曾经的我 = (临时存档)格式化器.Deserialize(文件读取管道);
         单例模式<玩家>.单例.读档(曾经的我);
         文件读取管道.Close();
     }
@@ -25,9 +25,9 @@ public class 存档类
     public static void 存档(string path)
     {
         临时存档 临时存档 = new 临时存档(单例模式<玩家>.单例);//只是个变量名，不要当真
-        BinaryFormatter 保卡豆泥式 = new BinaryFormatter();
+        BinaryFormatter 格式化器 = new BinaryFormatter();
         FileStream 文件读取管道 = File.Create(path);
-        保卡豆泥式.Serialize(文件读取管道, 临时存档);
+        格式化器.Serialize(文件读取管道, 临时存档);
         文件读取管道.Close();
     }
     /// <summary>
@@ -45,18 +45,18 @@ public class 存档类
     }
     public static void 存档前世()
     {
-        BinaryFormatter 保卡豆泥式 = new BinaryFormatter();
+        BinaryFormatter 格式化器 = new BinaryFormatter();
         FileStream 文件读取管道 = File.Create(Application.persistentDataPath + "qsjs.txt");
-        保卡豆泥式.Serialize(文件读取管道, 单例模式<数据>.单例.已故角色列表);
+        格式化器.Serialize(文件读取管道, 单例模式<数据>.单例.已故角色列表);
         文件读取管道.Close();
     }
     public static List<已故角色> 读取前世()
     {
         if (File.Exists(Application.persistentDataPath + "qsjs.txt"))
         {
-            BinaryFormatter 保卡豆泥式 = new BinaryFormatter();
+            BinaryFormatter 格式化器 = new BinaryFormatter();
             using FileStream 文件读取管道 = File.Open(Application.persistentDataPath + "qsjs.txt", FileMode.Open);
-            List<已故角色> 已故角色列表 = (List<已故角色>)保卡豆泥式.Deserialize(文件读取管道);
+            List<已故角色> 已故角色列表 = (List<已故角色>)格式化器.Deserialize(文件读取管道);
             文件读取管道.Close();
             return 已故角色列表;
         }

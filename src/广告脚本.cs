@@ -8,7 +8,7 @@ public class 广告脚本 : MonoBehaviour
     public int 广告类型;
     public class ATCallbackListener : ATRewardedVideoListener
     {
-        public 广告脚本 gg;
+        public 广告脚本 广告;
         public void onRewardedVideoAdLoaded(string placementId)
         {
         }
@@ -44,7 +44,7 @@ public class 广告脚本 : MonoBehaviour
 
         public void onReward(string placementId, ATCallbackInfo callbackInfo)
         {
-            switch (gg.广告类型) {
+            switch (广告.广告类型) {
                 case 0:
                     单例模式<玩家>.单例.玩家角色.血量上限 = 100;
                     单例模式<玩家>.单例.玩家角色.血量 = 100;
@@ -108,7 +108,7 @@ public class 广告脚本 : MonoBehaviour
         {
             listen = new ATCallbackListener();
             ATRewardedVideo.Instance.setListener(listen);
-            listen.gg = this;
+            listen.广告 = this;
         }
         Dictionary<string, string> ext = new Dictionary<string, string>();
         //id为在TopOn平台上申请到的推广位id

@@ -42,13 +42,13 @@ public class 战斗面板 : MonoBehaviour
 
 
 
-    public void 打开战斗场景(角色 j, 角色 j2)
+    public void 打开战斗场景(角色 我方, 角色 敌方)
     {
         // 在打开战斗界面的时候开启战斗状态
         战斗中 = true;
         // 筛选玩家和敌人
-        玩家角色 = j;
-        敌人角色 = j2;
+        玩家角色 = 我方;
+        敌人角色 = 敌方;
         // 重置回合信息
         回合 = 1;
         玩家本回合要进行的操作 = 0;
@@ -239,14 +239,14 @@ public class 战斗面板 : MonoBehaviour
         }
     }
 
-    void 更新装备栏(Transform t, string s1, string s2, string s3, bool b)
+    void 更新装备栏(Transform t, string 底图, string 发光图, string 图标, bool 发光)
     {
         t.GetChild(0).GetComponent<Button>().onClick.RemoveAllListeners();
-        t.GetChild(0).GetComponent<Image>().sprite = Resources.Load("素材/物品/" + s1, typeof(Sprite)) as Sprite;
-        t.GetChild(0).GetChild(0).gameObject.SetActive(b);
+        t.GetChild(0).GetComponent<Image>().sprite = Resources.Load("素材/物品/" + 底图, typeof(Sprite)) as Sprite;
+        t.GetChild(0).GetChild(0).gameObject.SetActive(发光);
         t.GetChild(0).GetChild(1).gameObject.SetActive(true);
-        t.GetChild(0).GetChild(0).GetComponent<Image>().sprite = Resources.Load("素材/物品/" + s2, typeof(Sprite)) as Sprite;
-        t.GetChild(0).GetChild(1).GetComponent<Image>().sprite = Resources.Load("素材/物品/" + s3, typeof(Sprite)) as Sprite;
+        t.GetChild(0).GetChild(0).GetComponent<Image>().sprite = Resources.Load("素材/物品/" + 发光图, typeof(Sprite)) as Sprite;
+        t.GetChild(0).GetChild(1).GetComponent<Image>().sprite = Resources.Load("素材/物品/" + 图标, typeof(Sprite)) as Sprite;
     }
     void 更新装备栏(Transform t)
     {
@@ -330,7 +330,7 @@ public class 战斗面板 : MonoBehaviour
         }
     }
 
-    void 普攻(角色 攻击, 角色 被攻击, Slider slider, Slider slider1)
+    void 普攻(角色 攻击, 角色 被攻击, Slider 攻击方血条, Slider 被攻击方血条)
     {
         if (攻击.血量 <= 0 || 被攻击.血量 <= 0)
         {
@@ -339,41 +339,41 @@ public class 战斗面板 : MonoBehaviour
 
         // 计算概率
         long value;
-        float j2Base = ((float)被攻击.战力 / 攻击.战力);
+        float 战力比 = ((float)被攻击.战力 / 攻击.战力);
 
-        float v1 = Mathf.Clamp(0.5f - j2Base / 100f, 0, 1);
+        float v1 = Mathf.Clamp(0.5f - 战力比 / 100f, 0, 1);
         if (Random.Range(0f, 1f) <= v1)
         {
             //破招
             value = 攻击.战力;
-            if(战斗中) StartCoroutine(提示字显示(string.Format("破招-{0}", value), slider1));
-            扣血(被攻击, value, slider1);
+            if(战斗中) StartCoroutine(提示字显示(string.Format("破招-{0}", value), 被攻击方血条));
+            扣血(被攻击, value, 被攻击方血条);
             return;
         }
 
-        float v2 = 0.1f + j2Base / 100f;
+        float v2 = 0.1f + 战力比 / 100f;
         if (Random.Range(0f, 1f) <= v2)
         {
             //挡反
             value = 被攻击.战力;
-            if (战斗中) StartCoroutine(提示字显示(string.Format("挡反-{0}", value), slider));
-            扣血(攻击, value, slider);
+            if (战斗中) StartCoroutine(提示字显示(string.Format("挡反-{0}", value), 攻击方血条));
+            扣血(攻击, value, 攻击方血条);
             return;
         }
         //招架
         value = (long)(攻击.战力 * 0.2f);
-        if (战斗中) StartCoroutine(提示字显示(string.Format("招架-{0}", value), slider1));
-        扣血(被攻击, (long)Mathf.Clamp(value, 0, 被攻击.血量), slider1);
+        if (战斗中) StartCoroutine(提示字显示(string.Format("招架-{0}", value), 被攻击方血条));
+        扣血(被攻击, (long)Mathf.Clamp(value, 0, 被攻击.血量), 被攻击方血条);
         value = (long)(被攻击.战力 * 0.2f);
-        if (战斗中) StartCoroutine(提示字显示(string.Format("招架-{0}", value), slider));
-        扣血(攻击, value, slider);
+        if (战斗中) StartCoroutine(提示字显示(string.Format("招架-{0}", value), 攻击方血条));
+        扣血(攻击, value, 攻击方血条);
     }
 
-    void 扣血(角色 被攻击, long v, Slider slider1)
+    void 扣血(角色 被攻击, long v, Slider 血条)
     {
         被攻击.血量 -= (long)Mathf.Clamp(v, 0, 被攻击.血量);
-        slider1.transform.GetChild(3).GetComponent<Text>().text = string.Format("{0}/{1}", 被攻击.血量, 被攻击.血量上限);
-        slider1.value = 被攻击.血量;
+        血条.transform.GetChild(3).GetComponent<Text>().text = string.Format("{0}/{1}", 被攻击.血量, 被攻击.血量上限);
+        血条.value = 被攻击.血量;
         if (被攻击.角色类型 == "玩家")
         {
             StartCoroutine(缓慢扣血(玩家红色血条, 玩家绿色血条));
@@ -435,7 +435,7 @@ public class 战斗面板 : MonoBehaviour
     }
 
 
-    void 额外行动(int v, 角色 我方, 角色 敌方, Slider s1, Slider s2, Slider s3, Slider s4)
+    void 额外行动(int v, 角色 我方, 角色 敌方, Slider 我方血条, Slider 敌方血条, Slider 我方蓝条, Slider 敌方蓝条)
     {
         if (我方.血量 <= 0 || 敌方.血量 <= 0)
         {
@@ -447,17 +447,17 @@ public class 战斗面板 : MonoBehaviour
             case 0:
                 break;
             case 1:
-                int xhXH = 我方.功法.消耗;
+                int 消耗 = 我方.功法.消耗;
                 value = 我方.功法.攻击力;
-                if (战斗中) StartCoroutine(提示字显示(string.Format("功法-{0}", value), s2));
-                扣血(敌方, value, s2);
-                if (我方.灵力 >= xhXH)
+                if (战斗中) StartCoroutine(提示字显示(string.Format("功法-{0}", value), 敌方血条));
+                扣血(敌方, value, 敌方血条);
+                if (我方.灵力 >= 消耗)
                 {
-                    扣蓝(我方, xhXH, s3);
+                    扣蓝(我方, 消耗, 我方蓝条);
                 }
                 else
                 {
-                    扣血(我方, xhXH, s1);
+                    扣血(我方, 消耗, 我方血条);
                 }
                 break;
             case 2:
@@ -470,13 +470,13 @@ public class 战斗面板 : MonoBehaviour
                         break;
                     }
                 }
-                if (战斗中) StartCoroutine(提示字显示(string.Format("符咒-{0}", value), s2));
-                扣血(敌方, value, s2);
+                if (战斗中) StartCoroutine(提示字显示(string.Format("符咒-{0}", value), 敌方血条));
+                扣血(敌方, value, 敌方血条);
                 break;
             case 3:
                 value = 我方.武器.伤害加成*5;
-                if (战斗中) StartCoroutine(提示字显示(string.Format("武器-{0}", value), s2));
-                扣血(敌方, value, s2);
+                if (战斗中) StartCoroutine(提示字显示(string.Format("武器-{0}", value), 敌方血条));
+                扣血(敌方, value, 敌方血条);
 
                 我方.武器.耐久度 -= (int)Mathf.Clamp(value - 我方.武器.韧性, 0, 我方.武器.耐久度);
                 if (我方.武器.耐久度 <= 0)
@@ -501,11 +501,11 @@ public class 战斗面板 : MonoBehaviour
         }
     }
 
-    void 扣蓝(角色 我方, int 消耗, Slider s3)
+    void 扣蓝(角色 我方, int 消耗, Slider 蓝条)
     {
         我方.灵力 -= (long)Mathf.Clamp(消耗, 0, 我方.灵力);
-        s3.transform.GetChild(3).GetComponent<Text>().text = string.Format("{0}/{1}", 我方.灵力, 我方.灵力上限);
-        s3.value = 我方.灵力;
+        蓝条.transform.GetChild(3).GetComponent<Text>().text = string.Format("{0}/{1}", 我方.灵力, 我方.灵力上限);
+        蓝条.value = 我方.灵力;
     }
 
     void 换装()

@@ -12,8 +12,8 @@ public class 查看前世 : MonoBehaviour
     }
     private void 初始化()
     {
-        int childCountPOS = t.childCount;
-        for (int i = 0; i < childCountPOS; i++)
+        int childCount = t.childCount;
+        for (int i = 0; i < childCount; i++)
         {
             Destroy(t.GetChild(i).gameObject);
         }

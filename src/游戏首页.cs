@@ -137,7 +137,7 @@ public class 游戏首页 : MonoBehaviour {
     }
 
     public void 初始化卡池() {
-        for (int i = 0, length1 = 卡池容器.childCount; i < length1; i++) {
+        for (int i = 0, length = 卡池容器.childCount; i < length; i++) {
             卡池容器.GetChild(i).GetComponent<卡片>().回到初始状态(单例模式<玩家>.单例.卡池[i]);
         }
         单例模式<玩家>.单例.玩家抽卡.可抽卡 = true;
@@ -166,10 +166,10 @@ public class 游戏首页 : MonoBehaviour {
             "抽中概率：@\n遭遇较强的敌人。",
             "抽中概率：@\n遭遇恐怖的敌人。"
         };
-        int[] lst = new int[7] { 5, 4, 3, 6, 2, 1, 0 };
+        int[] 卡片类型 = new int[7] { 5, 4, 3, 6, 2, 1, 0 };
 
         for (int i = 0; i < 7; i++) {
-            抽卡概率文本容器.GetChild(i).Find("Text").GetComponent<Text>().text = text[i].Replace("@", 单例模式<玩家>.单例.玩家抽卡.抽卡概率[lst[i]].ToString());
+            抽卡概率文本容器.GetChild(i).Find("Text").GetComponent<Text>().text = text[i].Replace("@", 单例模式<玩家>.单例.玩家抽卡.抽卡概率[卡片类型[i]].ToString());
         }
     }
     private void 更新市场商品() {

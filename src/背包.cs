@@ -245,13 +245,13 @@ public class 背包 : MonoBehaviour
 
     }
 
-    void 物品图标状态(GameObject g, string str1, string str2, string str3, bool b)
+    void 物品图标状态(GameObject g, string 底图, string 发光图, string 图标, bool 发光)
     {
-        g.transform.GetChild(0).GetComponent<Image>().sprite = Resources.Load("素材/物品/" + str1, typeof(Sprite)) as Sprite;
+        g.transform.GetChild(0).GetComponent<Image>().sprite = Resources.Load("素材/物品/" + 底图, typeof(Sprite)) as Sprite;
         //图标发光
-        g.transform.GetChild(0).GetChild(0).gameObject.SetActive(b);
-        g.transform.GetChild(0).GetChild(0).GetComponent<Image>().sprite = Resources.Load("素材/物品/" + str2, typeof(Sprite)) as Sprite;
-        g.transform.GetChild(0).GetChild(1).GetComponent<Image>().sprite = Resources.Load("素材/物品/" + str3, typeof(Sprite)) as Sprite;
+        g.transform.GetChild(0).GetChild(0).gameObject.SetActive(发光);
+        g.transform.GetChild(0).GetChild(0).GetComponent<Image>().sprite = Resources.Load("素材/物品/" + 发光图, typeof(Sprite)) as Sprite;
+        g.transform.GetChild(0).GetChild(1).GetComponent<Image>().sprite = Resources.Load("素材/物品/" + 图标, typeof(Sprite)) as Sprite;
 
     }
 
