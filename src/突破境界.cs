@@ -39,7 +39,7 @@ public class 突破境界 : MonoBehaviour
     public void 更新概率()
     {
         突破概率文本.text = string.Format("成功率：{0}\n突破值：{1}/{2}",
-            ((double)单例模式<玩家>.单例.突破相关.突破基本值 / (double)单例模式<玩家>.单例.突破相关.突破所需修为).ToString("0%"),
+            ((double)单例模式<玩家>.单例.突破相关.突破基本值 / 单例模式<玩家>.单例.突破相关.突破所需修为).ToString("0%"),
             单例模式<玩家>.单例.突破相关.突破基本值, 单例模式<玩家>.单例.突破相关.突破所需修为);
     }
 
@@ -89,7 +89,7 @@ public class 突破境界 : MonoBehaviour
 
     public void 开始突破()
     {
-        float 突破概率 = (float)单例模式<玩家>.单例.突破相关.突破基本值 / (float)单例模式<玩家>.单例.突破相关.突破所需修为;
+        float 突破概率 = (float)单例模式<玩家>.单例.突破相关.突破基本值 / 单例模式<玩家>.单例.突破相关.突破所需修为;
         float random = UnityEngine.Random.Range(0f, 1f);
         if (random <= 突破概率)
         {

@@ -43,8 +43,8 @@ public class 角色
     /// <summary>
     /// Example: _年龄 181 gives 181 / 12 = 15 years and 181 % 12 = 1 month, shown as 15岁1个月.
     /// </summary>
-    public string 年龄 { get { return string.Format("{0}岁{1}个月", (int)Mathf.FloorToInt(_年龄 / 12), _年龄 % 12); } }
-    public string 寿命 { get { return string.Format("{0}岁{1}个月", (int)Mathf.FloorToInt(_寿命 / 12), _寿命 % 12); } }
+    public string 年龄 { get { return string.Format("{0}岁{1}个月", Mathf.FloorToInt(_年龄 / 12), _年龄 % 12); } }
+    public string 寿命 { get { return string.Format("{0}岁{1}个月", Mathf.FloorToInt(_寿命 / 12), _寿命 % 12); } }
     public long 血量
     {
         get
@@ -278,7 +278,7 @@ public class 角色
             // Beasts (kind 0) get 2–4 times their HP and carry neither technique nor weapon.
             if (角色类型2 == 0)
             {
-                _血量上限 = _血量上限 * Random.Range(2, 5); ;
+                _血量上限 = _血量上限 * Random.Range(2, 5);
                 _血量 = _血量上限;
                 武器 = null;
                 功法 = null;
